@@ -427,6 +427,7 @@ public class LinePhysics : MonoBehaviour
 
     void _createLine(Vector2[] posi)
     {
+        Func._instance.IsCheck = true;
         _isPolySet = true;
         _minCam._minCamActive();
         if (_choicePen == 0 || _choicePen == 3)
