@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Texts of LanguageData in the current language; cleared (_gameTexts = null) when it changes.
 /// </summary>
@@ -17,7 +15,7 @@ public class GameLanguage {
             {
                 _gameTexts = new GameLanguage();
                 // Any other language reads slot 0 (English).
-                _gameTexts._slot = Mathf.Max(0, System.Array.IndexOf(_languages, Func._instance.Language));
+                _gameTexts._slot = System.Math.Max(0, System.Array.IndexOf(_languages, Func._instance.Language));
             }
             return _gameTexts;
         }
