@@ -1,32 +1,12 @@
 // Stand-in for the Google Mobile Ads SDK's GoogleMobileAds.Api.InterstitialAd (SDK not available here).
-using System;
-using UnityEngine;
-
 namespace GoogleMobileAds.Api
 {
-    public class InterstitialAd
+    public class InterstitialAd : LoadedAd
     {
-        public event EventHandler<EventArgs> OnAdLoaded;
-
-        private bool loaded;
-
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request)
-        {
-            loaded = true;
-            if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request) => Load();
 
-        public bool IsLoaded()
-        {
-            return loaded;
-        }
-
-        public void Show()
-        {
-            loaded = false;
-            Debug.Log("Interstitial ad shown");
-        }
+        public void Show() => Shown("Interstitial");
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : LoadedAd
     {
         private static RewardBasedVideoAd instance;
 
@@ -23,7 +23,6 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<Reward> OnAdRewarded;
 
         // Never raised here: loads always succeed and a shown ad only reports its reward.
@@ -33,23 +32,11 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed { add { } remove { } }
         public event EventHandler<EventArgs> OnAdLeavingApplication { add { } remove { } }
 
-        private bool loaded;
-
-        public void LoadAd(AdRequest request, string adUnitId)
-        {
-            loaded = true;
-            if (OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
-        }
+        public void LoadAd(AdRequest request, string adUnitId) => Load();
 
         public void Show()
         {
-            loaded = false;
-            Debug.Log("Rewarded video ad shown");
+            Shown("Rewarded video");
             if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 10 });
         }
     }
