@@ -40,6 +40,7 @@ public static class Host
                 Engine.Key(KeyCode.Escape, true);
                 Engine.Frame();
                 Engine.Key(KeyCode.Escape, false);
+                Engine.Frame();
                 return "back";
             case "wait": return Wait(float.Parse(rest, CultureInfo.InvariantCulture));
             case "hit": return Contact(rest, "Enter");
