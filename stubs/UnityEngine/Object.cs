@@ -48,7 +48,6 @@ namespace UnityEngine
         public Transform transform => (Transform)components[0];
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -80,7 +79,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => transform.Tree().Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
         public void SendMessage(string method, object value = null) => Engine.Send(this, method, value);
-        public bool CompareTag(string t) => tag == t;
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Scene().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
@@ -96,7 +94,6 @@ namespace UnityEngine
         public override string name { get { return m_GO.name; } set { m_GO.name = value; } }
         public Component GetComponent(Type type) => m_GO.GetComponent(type);
         public T GetComponent<T>() => m_GO.GetComponent<T>();
-        public T GetComponentInChildren<T>() => m_GO.GetComponentInChildren<T>();
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -107,7 +104,6 @@ namespace UnityEngine
             return default;
         }
         public void SendMessage(string method, object value = null) => m_GO.SendMessage(method, value);
-        public bool CompareTag(string t) => m_GO.tag == t;
     }
 
     public class Behaviour : Component
@@ -124,7 +120,6 @@ namespace UnityEngine
                 if (awoken && gameObject.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => m_Enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

@@ -88,8 +88,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 

@@ -32,7 +32,6 @@ namespace UnityEngine
         }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.children.IndexOf(this);
         public void SetAsFirstSibling() => SetSibling(0);
         public void SetAsLastSibling() => SetSibling(-1);
         void SetSibling(int i)

@@ -1,7 +1,7 @@
 // Stand-in for Unity's Rigidbody2D, RigidbodyConstraints2D, PhysicsMaterial2D and Collision2D (engine not available here): values only, nothing moves by itself; the host reports contacts.
 namespace UnityEngine
 {
-    public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
+    public enum RigidbodyConstraints2D { None }
 
     public class PhysicsMaterial2D : Object { }
 
