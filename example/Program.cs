@@ -127,11 +127,14 @@ public static class Host
             {
                 if (c is UILabel l) parts.Add("label \"" + l.text + "\"" + (l.color == Color.red ? " (red)" : ""));
                 if (c is UISprite sp) parts.Add("sprite " + sp.spriteName);
+                if (c is UI2DSprite picture) parts.Add("sprite " + picture.sprite2D);
                 if (c is Text t) parts.Add("text \"" + t.text + "\"");
-                if (c is UILine line) parts.Add("line " + string.Join(" ", Enumerable.Range(0, line.numPositions).Select(i => line.GetPosition(i))));
+                if (c is UILine line) parts.Add("line " + string.Join(" ", Enumerable.Range(0, line.numPositions).Select(i => line.GetPosition(i))) + " (" + line.mesh.quads.Count + " quads)");
                 if (c is LineRenderer r) parts.Add("line " + string.Join(" ", Enumerable.Range(0, r.positionCount).Select(i => (Vector2)r.GetPosition(i))));
-                if (c is Rigidbody2D body) parts.Add("body " + (body.isKinematic ? "kinematic" : "dynamic") + " mass " + body.mass.ToString("0.###", CultureInfo.InvariantCulture));
-                if (c is TweenPosition) parts.Add("at " + (Vector2)g.transform.localPosition);
+                if (c is Rigidbody2D body) parts.Add("body " + (body.isKinematic ? "kinematic" : "dynamic") + " mass " + body.mass.ToString("0.###", CultureInfo.InvariantCulture) + " velocity " + body.velocity);
+                if (c is RawImage image) parts.Add("rect " + image.uvRect);
+                if (c is TweenPosition || c is UIScrollView) parts.Add("at " + (Vector2)g.transform.localPosition);
+                if (c is AudioSource music) parts.Add("music " + (music.enabled ? "on" : "off"));
             }
             if (parts.Count > 0) s.Append("\n" + new string(' ', 2 + 2 * depth) + g.name + ": " + string.Join(", ", parts));
         }

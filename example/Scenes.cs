@@ -331,17 +331,16 @@ public static class Scenes
         Button("_loadScene3", win.transform, buttons, "_loadScene", "StageManager");
     }
 
-    /// <summary>One placeholder layout for every level: a goal on the ground met by a touching line,
-    /// a ball, a wall, a no-draw zone, a pair of magnet balls, a spike, a ball spawner and water.</summary>
+    /// <summary>One placeholder layout for every level: a goal on the ground met by a touching line, a
+    /// zone met while a ball is inside it, water that a touching ball makes unwinnable, a ball, a
+    /// wall, a no-draw zone, a pair of magnet balls in reach of each other, a spike and a ball spawner.</summary>
     static GameObject Level(int n)
     {
         GameObject level = Obj("Level " + n, null);
         level.AddComponent<MissionTo>();
         GameObject ground = Obj("Ground", level.transform, 0, -300, tag: "Ground");
         ground.AddComponent<BoxCollider2D>().size = new Vector2(1200, 40);
-        MissonCon goal = ground.AddComponent<MissonCon>();
-        goal._type = MissonCon.MissionType.Touch;
-        goal._other = "Line";
+        Goal(ground, MissonCon.MissionType.Touch, "Line");
         InstanteObj place = Obj("Objects", level.transform).AddComponent<InstanteObj>();
         place._ball = Body("Ball", "Ball", 20);
         place._ballSet = Set(new Vector3(-300, 100));
@@ -354,7 +353,7 @@ public static class Scenes
         place._ballMagnetTru = Body("MagnetMinus", "Ball-", 20);
         place._ballMagnetTru.AddComponent<MagnetBall>()._isPlus = false;
         place._ballMagnetCongSet = Set(new Vector3(300, 200));
-        place._ballMagnetTruSet = Set(new Vector3(400, 200));
+        place._ballMagnetTruSet = Set(new Vector3(340, 200));
         GameObject spike = Obj("Spike", level.transform, 450, -260, tag: "Gai");
         spike.AddComponent<BoxCollider2D>().size = new Vector2(60, 40);
         spike.AddComponent<Gai>()._other = new[] { "Ball", "Line" };
@@ -362,8 +361,23 @@ public static class Scenes
         spawner._ball = place._ball;
         spawner._numBall = 3;
         spawner._txt = Obj("count", spawner.transform, rect: true).AddComponent<Text>();
-        Obj("Water", level.transform, 0, -340, rect: true).AddComponent<RawImage>().gameObject.AddComponent<WaveWater>()._speed = 0.1f;
+        GameObject water = Obj("Water", level.transform, 0, -340, rect: true);
+        water.AddComponent<RawImage>().gameObject.AddComponent<WaveWater>()._speed = 0.1f;
+        water.AddComponent<BoxCollider2D>().size = new Vector2(1200, 40);
+        Goal(water, MissonCon.MissionType.NotWin, "Ball");
+        GameObject zone = Obj("Zone", level.transform, -500, -240, tag: "Zone");
+        BoxCollider2D area = zone.AddComponent<BoxCollider2D>();
+        area.size = new Vector2(150, 80);
+        area.isTrigger = true;
+        Goal(zone, MissonCon.MissionType.InZone, "Ball");
         return level;
+    }
+
+    static void Goal(GameObject g, MissonCon.MissionType type, string other)
+    {
+        MissonCon goal = g.AddComponent<MissonCon>();
+        goal._type = type;
+        goal._other = other;
     }
 
     static List<InstanteObj.Objset> Set(Vector3 position) =>

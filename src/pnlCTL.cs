@@ -40,6 +40,7 @@ public class pnlCTL : MonoBehaviour {
                 _pnlBG.SetActive(false);
                 TweenPosition adsTween = _pnlADs.GetComponent<TweenPosition>();
                 adsTween.ResetToBeginning();
+                _Line.GetComponent<LinePhysics>().enabled = true;
                 // With no lines drawn yet the game stays frozen at timeScale 0; physics resumes
                 // only once at least one line exists.
                 if (Func._instance.CountLine == 0)
@@ -58,6 +59,7 @@ public class pnlCTL : MonoBehaviour {
 
                 TweenPosition lineTween = _LineHint.GetComponent<TweenPosition>();
                 lineTween.ResetToBeginning();
+                _Line.GetComponent<LinePhysics>().enabled = true;
 
                 if (Func._instance.CountLine == 0)
                     Time.timeScale = 0;
@@ -70,6 +72,7 @@ public class pnlCTL : MonoBehaviour {
                 _pnlBG.SetActive(false);
                 TweenPosition storeTween = _pnlStore.GetComponent<TweenPosition>();
                 storeTween.ResetToBeginning();
+                _Line.GetComponent<LinePhysics>().enabled = true;
                 if (Func._instance.CountLine == 0)
                     Time.timeScale = 0;
                 else
@@ -180,6 +183,7 @@ public class pnlCTL : MonoBehaviour {
                 _pnlBG.SetActive(false);
                 _Line.GetComponent<LinePhysics>().enabled = true;
                 _isWatchingLink = true;
+                Func._instance.NowPnlShow = string.Empty;
                 if (Func._instance.CountLine == 0)
                     Time.timeScale = 0;
                 else
@@ -202,6 +206,7 @@ public class pnlCTL : MonoBehaviour {
 
         TweenPosition lineTween = _LineHint.GetComponent<TweenPosition>();
         lineTween.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         if (Func._instance.CountLine == 0)
             Time.timeScale = 0;
         else
@@ -210,8 +215,7 @@ public class pnlCTL : MonoBehaviour {
     }
 
     /// <summary>
-    /// Tapping the dark background closes whichever popup NowPnlShow names. Unlike the close
-    /// buttons, this path leaves NowPnlShow unchanged.
+    /// Tapping the dark background closes whichever popup NowPnlShow names.
     /// </summary>
     public void _closOutside()
     {
@@ -238,6 +242,7 @@ public class pnlCTL : MonoBehaviour {
         {
             storeTween.ResetToBeginning();
         }
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         Func._instance._buttonSound();
     }
@@ -265,6 +270,7 @@ public class pnlCTL : MonoBehaviour {
         _pnlBG.SetActive(false);
         TweenPosition storeTween = _pnlStore.GetComponent<TweenPosition>();
         storeTween.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         if (Func._instance.CountLine == 0)
             Time.timeScale = 0;

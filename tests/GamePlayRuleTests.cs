@@ -13,17 +13,6 @@ public partial class GamePlayTests
 
     static bool Polygon(float x, float y) => Physics2D.OverlapPointAll(new Vector2(x, y)).Any(c => c is PolygonCollider2D);
 
-    static MissonCon Goal(Transform parent, string name, MissonCon.MissionType type, string other, bool trigger = false)
-    {
-        GameObject g = new GameObject(name);
-        g.AddComponent<BoxCollider2D>().isTrigger = trigger;
-        MissonCon goal = g.AddComponent<MissonCon>();
-        goal._type = type;
-        goal._other = other;
-        g.transform.SetParent(parent, false);
-        return goal;
-    }
-
     [Fact]
     public void StarsFromTimeLeftAfterTheFirstStroke()
     {
@@ -33,7 +22,7 @@ public partial class GamePlayTests
         Stroke();
         Run("wait 1");
         Assert.InRange(float.Parse(Label("txtTime")), 1.5f, 2.1f);
-        Run("wait 0.7", "hit Ground Line", "wait 2.5");
+        Run("wait 0.7", "hit Ground Line", "hit Zone Ball(Clone)", "wait 2.5");
         Assert.True(Active("star3"));
         Win(20, 2.9f);
         Assert.True(Active("star2"));
@@ -98,12 +87,15 @@ public partial class GamePlayTests
     [Fact]
     public void GoalsTakenBackBlockedAndDuplicated()
     {
-        Transform level = ((GameObject)Resources.Load("Stage/Level 1")).transform;
-        Goal(level, "Zone", MissonCon.MissionType.InZone, "Ball", true);
-        Goal(level, "Block", MissonCon.MissionType.NotWin, "Line");
-        MissonCon cup = Goal(level.GetChild(1), "Cup", MissonCon.MissionType.Touch, "Ball");
-        Object.Instantiate(cup.gameObject).transform.SetParent(cup.transform.parent);
-        Engine.Prefab(level.gameObject);
+        // A duplicated goal under a child of the level: each copy must be met.
+        GameObject level = (GameObject)Resources.Load("Stage/Level 1"), cup = new GameObject("Cup");
+        cup.AddComponent<BoxCollider2D>();
+        MissonCon goal = cup.AddComponent<MissonCon>();
+        goal._type = MissonCon.MissionType.Touch;
+        goal._other = "Ball";
+        cup.transform.SetParent(level.transform.GetChild(1), false);
+        Object.Instantiate(cup).transform.SetParent(cup.transform.parent);
+        Engine.Prefab(level);
         Load("GamePlay", 1);
         Stroke();
         Run("hit Zone Ball(Clone)", "hit Ground Line", "hit Cup Ball(Clone)", "hit Cup Ball(Clone)", "wait 1.5");
@@ -114,7 +106,7 @@ public partial class GamePlayTests
         Assert.True(Active("pnlWin"));
         Load("GamePlay", 1);
         Stroke();
-        Run("hit Block Line", "hit Zone Ball(Clone)", "hit Ground Line", "hit Cup Ball(Clone)", "hit Cup(Clone) Ball(Clone)", "wait 1.5");
+        Run("hit Water Ball(Clone)", "hit Zone Ball(Clone)", "hit Ground Line", "hit Cup Ball(Clone)", "hit Cup(Clone) Ball(Clone)", "wait 1.5");
         Assert.False(Active("pnlWin"));
     }
 
@@ -125,15 +117,20 @@ public partial class GamePlayTests
         Run("tap _showPnlStore", "wait 1");
         Assert.Equal("(0, 0, 0)", At("pnlStore"));
         Assert.False(Get<LinePhysics>("LinePhysics").enabled);
-        Run("tap _closePnlStore");
+        Run("back", "wait 1");
         Assert.Equal("(0, -773, 0)", At("pnlStore"));
-        Assert.True(Get<LinePhysics>("LinePhysics").enabled);
+        Assert.Equal("GamePlay", Engine.SceneName);
+        Stroke();
+        Assert.Equal("1", Label("lineShow"));
         Run("tap _showPnlAds", "wait 1", "tap _closOutside");
         Assert.Equal("(0, -732, 0)", At("pnlADs"));
         Assert.False(Active("_closOutside"));
-        Run("tap _showPnlStore", "wait 1", "back", "wait 1");
+        Run("back", "wait 0.5");
+        Assert.Equal("StageManager", Engine.SceneName);
+        Load("GamePlay", 1);
+        Run("tap _showPnlStore", "wait 1", "tap _closePnlStore");
         Assert.Equal("(0, -773, 0)", At("pnlStore"));
-        Assert.Equal("GamePlay", Engine.SceneName);
+        Assert.True(Get<LinePhysics>("LinePhysics").enabled);
         Run("back", "wait 0.5");
         Assert.Equal("StageManager", Engine.SceneName);
     }

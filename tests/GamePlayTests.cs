@@ -14,7 +14,7 @@ public partial class GamePlayTests : GameTest
     {
         Load("GamePlay", level);
         Stroke();
-        Run("wait " + wait, "hit Ground Line", "wait 2.5");
+        Run("wait " + wait, "hit Ground Line", "hit Zone Ball(Clone)", "wait 2.5");
     }
 
     [Fact]
@@ -53,7 +53,6 @@ public partial class GamePlayTests : GameTest
         Load("GamePlay", 1);
         Run("hit Spike Ball(Clone)");
         Assert.False(Active("Ball(Clone)"));
-        Host.Find("MagnetMinus(Clone)").transform.position = new Vector3(340, 200);
         Run("wait 1.1");
         Assert.Equal("2", Get<Text>("count").text);
         Assert.Equal("Spawner", Host.Find("Ball(Clone)").transform.parent.name);
@@ -63,11 +62,13 @@ public partial class GamePlayTests : GameTest
     }
 
     [Fact]
-    public void LineOnGroundWinsAfterASecond()
+    public void LineOnGroundAndBallInZoneWinAfterASecond()
     {
         Load("GamePlay", 1);
         Stroke();
-        Run("hit Ground Line", "wait 0.9");
+        Run("hit Ground Line", "wait 1.1");
+        Assert.False(Active("pnlWin"));
+        Run("hit Zone Ball(Clone)", "wait 0.9");
         Assert.False(Active("pnlWin"));
         Run("wait 0.2");
         Assert.True(Active("pnlWin"));

@@ -115,10 +115,10 @@ public class LevelSelectTests : GameTest
         Run("drag 400,360 700,360");
         Assert.Equal(0, Page());
         Assert.DoesNotContain("Exception", Output(() => Run("drag 400,360 700,360")));
-        Assert.Equal(0, Page());
+        Assert.Equal(0, Off(0), 2);
         Load("StageManager", 59);
         Assert.DoesNotContain("Exception", Output(() => Run("drag 700,360 400,360")));
-        Assert.Equal(9, Page());
+        Assert.Equal(0, Off(9), 2);
     }
 
     [Fact]

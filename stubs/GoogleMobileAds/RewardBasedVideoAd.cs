@@ -37,7 +37,7 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Shown("Rewarded video");
-            if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 10 });
+            if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIScrollView, UICenterOnChild, SpringPanel and UIPanel (NGUI not available here): a host drag moves the view sideways; centring is immediate.
+// Stand-in for NGUI's UIScrollView, UICenterOnChild, SpringPanel and UIPanel (NGUI not available here): a host drag moves the view sideways; centring and springing back are immediate.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
@@ -41,7 +41,26 @@ public class UIScrollView : MonoBehaviour
         {
             m_Drag = false;
             if (onDragFinished != null) onDragFinished();
+            RestrictWithinBounds();
         }
+    }
+
+    /// <summary>After a drag NGUI springs the content back inside the panel. Here each child of the
+    /// content (the view's child 0) counts as a point, and the panel's centre is kept between the
+    /// first and the last of them.</summary>
+    void RestrictWithinBounds()
+    {
+        UIPanel panel = GetComponent<UIPanel>();
+        Transform content = transform.GetChild(0);
+        float min = float.MaxValue, max = float.MinValue, centre = transform.TransformPoint(panel.clipOffset).x;
+        for (int i = 0; i < content.childCount; i++)
+        {
+            min = Mathf.Min(min, content.GetChild(i).position.x);
+            max = Mathf.Max(max, content.GetChild(i).position.x);
+        }
+        Vector3 off = new Vector3(Mathf.Clamp(centre, min, max) - centre, 0);
+        panel.clipOffset += (Vector2)transform.InverseTransformVector(off);
+        transform.position -= off;
     }
 }
 

@@ -153,6 +153,7 @@ namespace UnityEngine
         public static bool operator !=(Rect a, Rect b) => !(a == b);
         public override bool Equals(object o) => o is Rect r && r == this;
         public override int GetHashCode() => HashCode.Combine(x, y, width, height);
+        public override string ToString() => $"(x:{x + 0f:0.##}, y:{y + 0f:0.##}, width:{width + 0f:0.##}, height:{height + 0f:0.##})";
     }
 
     public static class Random

@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector2 centroid;
         /// <summary>Unit, from the surface toward the circle's centre.</summary>
         public Vector2 normal;
-        public Vector2 point;
         public float distance;
         public Transform transform => collider == null ? null : collider.transform;
     }
@@ -60,13 +59,12 @@ namespace UnityEngine
             if (v == null || v.Length == 0) return false;
             float R = circle != null ? circle.WorldRadius : 0, reach = r + R, t;
             bool inside = circle == null && v.Length > 2 && Winding(v, o) != 0;
-            Vector2 q = Closest(v, o), n, point;
+            Vector2 q = Closest(v, o), n;
             if (inside || (o - q).magnitude <= reach)
             {
                 t = 0;
                 n = (inside ? q - o : o - q).normalized;
                 if (n == Vector2.zero) n = -d;
-                point = inside ? q : q + n * R;
             }
             else
             {
@@ -99,9 +97,8 @@ namespace UnityEngine
                     }
                 }
                 if (t > max) return false;
-                point = o + d * t - n * r;
             }
-            hit = new RaycastHit2D { collider = c, centroid = o + d * t, normal = n, point = point, distance = t };
+            hit = new RaycastHit2D { collider = c, centroid = o + d * t, normal = n, distance = t };
             return true;
         }
 

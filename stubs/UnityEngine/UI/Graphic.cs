@@ -8,7 +8,7 @@ namespace UnityEngine.UI
         bool m_Dirty;
         readonly VertexHelper m_Mesh = new VertexHelper();
 
-        /// <summary>The mesh built by the last rebuild (read by the host and tests).</summary>
+        /// <summary>The mesh built by the last rebuild (the host's show prints its quad count).</summary>
         public VertexHelper mesh => m_Mesh;
         public RectTransform rectTransform => transform as RectTransform;
         public virtual Texture mainTexture => s_WhiteTexture;
