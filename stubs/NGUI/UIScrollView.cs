@@ -4,6 +4,16 @@ using UnityEngine;
 public class UIPanel : MonoBehaviour
 {
     public Vector2 clipOffset;
+
+    /// <summary>The centre of the clipped area, in world space.</summary>
+    internal Vector3 centre => transform.TransformPoint(clipOffset);
+
+    /// <summary>Moves the panel by a world offset and its clip offset back, so the clipped area stays put, as in NGUI.</summary>
+    internal void Move(Vector3 by)
+    {
+        transform.position += by;
+        clipOffset -= (Vector2)transform.InverseTransformVector(by);
+    }
 }
 
 public class SpringPanel : MonoBehaviour
@@ -19,18 +29,10 @@ public class UIScrollView : MonoBehaviour
     bool m_Drag;
     float m_X;
 
-    // Moving the view shifts its panel's clip offset back, so the clipped area stays put, as in NGUI.
     void Update()
     {
         float x = Input.mousePosition.x;
-        if (m_Drag)
-        {
-            Vector3 p = transform.localPosition;
-            p.x += x - m_X;
-            transform.localPosition = p;
-            UIPanel panel = GetComponent<UIPanel>();
-            if (panel != null) panel.clipOffset.x -= x - m_X;
-        }
+        if (m_Drag) GetComponent<UIPanel>().Move(new Vector3(x - m_X, 0));
         else if (Input.GetMouseButtonDown(0))
         {
             m_Drag = true;
@@ -52,15 +54,13 @@ public class UIScrollView : MonoBehaviour
     {
         UIPanel panel = GetComponent<UIPanel>();
         Transform content = transform.GetChild(0);
-        float min = float.MaxValue, max = float.MinValue, centre = transform.TransformPoint(panel.clipOffset).x;
+        float min = float.MaxValue, max = float.MinValue, centre = panel.centre.x;
         for (int i = 0; i < content.childCount; i++)
         {
             min = Mathf.Min(min, content.GetChild(i).position.x);
             max = Mathf.Max(max, content.GetChild(i).position.x);
         }
-        Vector3 off = new Vector3(Mathf.Clamp(centre, min, max) - centre, 0);
-        panel.clipOffset += (Vector2)transform.InverseTransformVector(off);
-        transform.position -= off;
+        panel.Move(new Vector3(centre - Mathf.Clamp(centre, min, max), 0));
     }
 }
 
@@ -72,10 +72,9 @@ public class UICenterOnChild : MonoBehaviour
     public void CenterOn(Transform target)
     {
         UIPanel panel = GetComponent<UIPanel>();
-        Vector3 off = target.position - panel.transform.TransformPoint(panel.clipOffset);
+        Vector3 off = panel.centre - target.position;
         off.z = 0;
-        panel.clipOffset += (Vector2)transform.InverseTransformVector(off);
-        transform.position -= off;
+        panel.Move(off);
         SpringPanel spring = GetComponent<SpringPanel>();
         if (spring != null) spring.target = transform.localPosition;
         if (onFinished != null) onFinished();
