@@ -5,7 +5,6 @@ using Xunit;
 
 public partial class GamePlayTests : GameTest
 {
-    static bool Active(string name) => Host.Find(name) != null;
     static string At(string name) => Host.Find(name).transform.localPosition.ToString();
     // A stroke from world (0,y) to (60,y) in steps of 20.
     static void Stroke(int y = 140) => Run($"drag 640,{360 + y} 660,{360 + y} 680,{360 + y} 700,{360 + y}");

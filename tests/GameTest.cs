@@ -27,6 +27,8 @@ public abstract class GameTest
 
     protected static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
     protected static string Label(string name) => Get<UILabel>(name).text;
+    protected static bool Active(string name) => Host.Find(name) != null;
+    protected static float Y(string name) => Host.Find(name).transform.localPosition.y;
 
     /// <summary>Loads a scene as the game does, through SceneManager, and runs its first frames.</summary>
     protected static void Load(string scene, int level = 0)

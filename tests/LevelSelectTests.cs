@@ -51,12 +51,12 @@ public class LevelSelectTests : GameTest
     public void StoreOpensAndBackLeaves()
     {
         Run("tap _loadScene", "tap _showStore", "wait 1");
-        Assert.True(Host.Find("BG").activeSelf);
-        Assert.Equal(0, Host.Find("pnlShop").transform.localPosition.y);
+        Assert.True(Active("BG"));
+        Assert.Equal(0, Y("pnlShop"));
         Run("back", "wait 0.5");
         Assert.Equal("StageManager", Engine.SceneName);
-        Assert.Equal(-773, Host.Find("pnlShop").transform.localPosition.y);
-        Assert.Null(Host.Find("BG"));
+        Assert.Equal(-773, Y("pnlShop"));
+        Assert.False(Active("BG"));
         Run("back", "wait 0.5");
         Assert.Equal("Play", Engine.SceneName);
     }
@@ -146,8 +146,8 @@ public class LevelSelectTests : GameTest
     public void CloseShopSlidesTheShopBack()
     {
         Run("tap _loadScene", "tap _showStore", "wait 1", "tap _closeShop");
-        Assert.Equal(-773, Host.Find("pnlShop").transform.localPosition.y);
-        Assert.Null(Host.Find("BG"));
+        Assert.Equal(-773, Y("pnlShop"));
+        Assert.False(Active("BG"));
         Run("back", "wait 0.5");
         Assert.Equal("Play", Engine.SceneName);
     }

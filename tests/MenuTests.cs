@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static float Y(string name) => Host.Find(name).transform.localPosition.y;
-    static bool Shown(string name) => Host.Find(name) != null;
     static string Child(string name, int i) => Host.Find(name).transform.GetChild(i).GetComponent<UISprite>().spriteName;
     static string PenText(int n) => Host.Find("click(Clone)#" + n).transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text;
 
@@ -14,10 +12,10 @@ public class MenuTests : GameTest
     {
         Run("tap _showShop", "wait 1");
         Assert.Equal(0, Y("pnlShop"));
-        Assert.True(Shown("BGnone"));
+        Assert.True(Active("BGnone"));
         Run("tap _closeShop");
         Assert.Equal(-773, Y("pnlShop"));
-        Assert.False(Shown("BGnone"));
+        Assert.False(Active("BGnone"));
         Run("tap _showpnlLanguage", "wait 1");
         Assert.Equal(0, Y("pnlLanguage"));
         Run("tap _closeShop2");
@@ -33,7 +31,7 @@ public class MenuTests : GameTest
         Run("tap _showpnlLanguage", "wait 1");
         Assert.DoesNotContain("Application.Quit", Output(() => Run("back")));
         Assert.Equal(-773, Y("pnlLanguage"));
-        Assert.False(Shown("BGnone"));
+        Assert.False(Active("BGnone"));
         Assert.Contains("Application.Quit", Output(() => Run("back")));
     }
 
@@ -45,7 +43,7 @@ public class MenuTests : GameTest
         Assert.Equal("30", Label("txtCoin2"));
         Assert.Equal("+30", Label("animCoin"));
         Run("wait 1.1");
-        Assert.False(Shown("animCoin"));
+        Assert.False(Active("animCoin"));
     }
 
     [Fact]
@@ -93,14 +91,14 @@ public class MenuTests : GameTest
     public void ShopTabsSwitchPanelsAndSprites()
     {
         Run("tap _showShop", "wait 1", "tap _coin");
-        Assert.True(Shown("pnlCoin"));
-        Assert.False(Shown("pnlPen"));
+        Assert.True(Active("pnlCoin"));
+        Assert.False(Active("pnlPen"));
         Assert.Equal("btnChange2", Child("_coin", 0));
         Assert.Equal("btnSelect", Child("_pen", 0));
         Assert.Equal("BUY", Host.Find("_congTien1").transform.GetChild(1).GetComponent<UILabel>().text);
         Run("tap _pen");
-        Assert.True(Shown("pnlPen"));
-        Assert.False(Shown("pnlCoin"));
+        Assert.True(Active("pnlPen"));
+        Assert.False(Active("pnlCoin"));
         Assert.Equal("btnSelect", Child("_coin", 0));
         Assert.Equal("btnChange2", Child("_pen", 0));
     }
