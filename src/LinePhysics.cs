@@ -105,7 +105,7 @@ public class LinePhysics : MonoBehaviour
             // _isStartPos stays false for the whole drag when the press lands in an _unDraw area,
             // so no stroke is created.
             _lineList.Clear();
-            if (_isColliderOverlapPoint(mouseWP, _unDraw))
+            if (_isColliderOverlapPoint(transform.TransformPoint(mouseWP), _unDraw))
             {
                 _isStartPos = false;
             }
@@ -788,6 +788,7 @@ public class LinePhysics : MonoBehaviour
                     {
                         rb2d.mass = _line.LineThickness / 2 * 0.1f;
                     }
+                    _isXoay = false;
                     Func._instance.CountLine++;
                     _lineShow.text = Func._instance.CountLine.ToString();
                     Time.timeScale = 1;

@@ -54,7 +54,8 @@ public class MainMenuCTL : MonoBehaviour {
             
         }
         // Ad rewards can arrive from another thread, so they are queued and run here on Unity's
-        // thread. Nothing guards the queue, so an enqueue during this loop is not synchronised.
+        // thread. The lock keeps an enqueue from another thread out of this loop.
+        lock (ExecuteOnMainThread)
         while (ExecuteOnMainThread.Count > 0)
         {
             ExecuteOnMainThread.Dequeue().Invoke();
@@ -131,6 +132,7 @@ public class MainMenuCTL : MonoBehaviour {
     {
         // This runs the coin change on the main thread, because UI and NGUI objects must not be
         // touched from another thread.
+        lock (ExecuteOnMainThread)
         ExecuteOnMainThread.Enqueue(() =>
         {
             // Each rewarded ad adds a fixed 30 coins.

@@ -278,7 +278,7 @@ public class UILine : MaskableGraphic
             var vert = UIVertex.simpleVert;
             vert.color = color;
             vert.position = vertices[i];
-            vert.uv0 = uvs[i];
+            vert.uv0 = new Vector2(m_UVRect.x + uvs[i].x * m_UVRect.width, m_UVRect.y + uvs[i].y * m_UVRect.height);
             vbo[i] = vert;
         }
         return vbo;

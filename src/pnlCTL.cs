@@ -21,19 +21,19 @@ public class pnlCTL : MonoBehaviour {
     private bool _isWatchingADs, _isWatchingLink;
 
 	/// <summary>
-	/// Input.GetKey is true on every frame the key is held, so holding Escape repeats the close
-	/// logic and the button sound each frame.
+	/// Input.GetKeyDown is true only on the frame Escape goes down, so holding it acts once.
 	/// </summary>
 	void Update () {
         // Drain the whole queue each frame; an action that enqueues another one is run in the same
         // frame.
+        lock (ExecuteOnMainThread)
         while (ExecuteOnMainThread.Count > 0)
         {
             ExecuteOnMainThread.Dequeue().Invoke();
         }
         // Escape closes whichever popup NowPnlShow names; with no popup open it leaves the level
         // for StageManager.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             if (Func._instance.NowPnlShow == "Ads")
             {
@@ -148,6 +148,7 @@ public class pnlCTL : MonoBehaviour {
     /// </summary>
     public void callprocesshint()
     {
+        lock (ExecuteOnMainThread)
         ExecuteOnMainThread.Enqueue(() =>
         {
             TweenPosition hintTween = _pnlHint.GetComponent<TweenPosition>();

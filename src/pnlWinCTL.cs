@@ -143,24 +143,26 @@ public class pnlWinCTL : MonoBehaviour {
 
     private void Update()
     {
+        lock (ExecuteOnMainThread)
         while (ExecuteOnMainThread.Count > 0)
         {
             ExecuteOnMainThread.Dequeue().Invoke();
         }
     }
     /// <summary>
-    /// Adds half the reward again, using integer division. For example, 20 becomes 30, and then the
-    /// full 30 is added to Coin on top of the 20 already credited in Start. The button is hidden so
+    /// Adds half the reward again, using integer division. For example, 20 becomes 30, and the 10
+    /// added is paid into Coin on top of the 20 already credited in Start. The button is hidden so
     /// the bonus is paid only once per screen.
     /// </summary>
     public void callprocesscongtien()
     {
+        lock (ExecuteOnMainThread)
         ExecuteOnMainThread.Enqueue(() =>
         {
             _coin = Func._instance.CoinAfterGame;
             Func._instance.CoinAfterGame += (_coin / 2);
             _coinAFterGame.text = Func._instance.CoinAfterGame.ToString();
-            Func._instance.Coin += Func._instance.CoinAfterGame;
+            Func._instance.Coin += _coin / 2;
             Func._instance._buttonSound();
             x50.gameObject.transform.parent.gameObject.SetActive(false);
         });

@@ -42,14 +42,14 @@ public partial class GamePlayTests
         Assert.Equal(Func._instance.Time, PlayerPrefs.GetFloat("TimeBest1"));
         Run("tap x2Coin");
         Assert.Equal("30", Label("coinAfterGame"));
-        Assert.Equal(50, Func._instance.Coin);
+        Assert.Equal(30, Func._instance.Coin);
         Assert.False(Active("x2Coin"));
         Assert.Contains("NativeShare.ShareScreenshotWithText(Congratulations", Output(() => Run("tap _share")));
         PlayerPrefs.SetFloat("TimeBest1", 0.001f);
         Win(1, 0.2f);
         Assert.Equal("0", Label("coinAfterGame"));
         Assert.False(Active("x2Coin"));
-        Assert.Equal(50, Func._instance.Coin);
+        Assert.Equal(30, Func._instance.Coin);
         Assert.Equal(0.001f, PlayerPrefs.GetFloat("TimeBest1"));
         Assert.True(Active("_nextLevel"));
         Win(59);
@@ -82,6 +82,10 @@ public partial class GamePlayTests
             Assert.Equal(mass[pen - 1], Get<Rigidbody2D>("Line#" + (4 + pen)).mass, 3);
         }
         Assert.Equal(5, Host.Find("Line#5").GetComponent<LineRenderer>().positionCount);
+        Assert.Equal(180, Host.Find("Line#7").transform.GetChild(0).eulerAngles.z, 1);
+        Host.Find("LinePhysics").transform.position = new Vector3(150, 0, 0);
+        Run("drag 340,210 340,300 340,320 340,340");
+        Assert.False(Active("Line#8"));
     }
 
     [Fact]
@@ -117,7 +121,11 @@ public partial class GamePlayTests
         Run("tap _showPnlStore", "wait 1");
         Assert.Equal("(0, 0, 0)", At("pnlStore"));
         Assert.False(Get<LinePhysics>("LinePhysics").enabled);
-        Run("back", "wait 1");
+        Engine.Key(KeyCode.Escape, true);
+        Engine.Frame();
+        Engine.Frame();
+        Engine.Key(KeyCode.Escape, false);
+        Run("wait 1");
         Assert.Equal("(0, -773, 0)", At("pnlStore"));
         Assert.Equal("GamePlay", Engine.SceneName);
         Stroke();

@@ -5,6 +5,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     static string Child(string name, int i) => Host.Find(name).transform.GetChild(i).GetComponent<UISprite>().spriteName;
+    static string Text(string key) => GameLanguage.gameTexts.getText(key);
     static string PenText(int n) => Host.Find("click(Clone)#" + n).transform.GetChild(0).GetChild(0).GetComponent<UILabel>().text;
 
     [Fact]
@@ -80,6 +81,17 @@ public class MenuTests : GameTest
             Func._instance.Language = language;
             foreach (string key in keys.Concat(Enumerable.Range(1, 59).Select(i => "Mission" + i)))
                 Assert.False(string.IsNullOrWhiteSpace(GameLanguage.gameTexts.getText(key)), language + " " + key);
+            foreach (int i in Enumerable.Range(1, 59))
+                Assert.DoesNotContain("?", GameLanguage.gameTexts.getText("Mission" + i));
+        }
+        foreach (var (language, blue, green) in new[] { ("Indonesian", "biru", "hijau"), ("German", "blaue", "grünen") })
+        {
+            GameLanguage._gameTexts = null;
+            Func._instance.Language = language;
+            Assert.NotEqual(Text("Mission18"), Text("Mission19"));
+            Assert.NotEqual(Text("Mission48"), Text("Mission49"));
+            Assert.Contains(blue, Text("Mission23"));
+            Assert.Contains(green, Text("Mission33"));
         }
         Assert.Equal(9, languages.Select(l => { GameLanguage._gameTexts = null; Func._instance.Language = l; return GameLanguage.gameTexts.getText("Taptostart"); }).Distinct().Count());
         GameLanguage._gameTexts = null;
