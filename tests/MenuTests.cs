@@ -82,7 +82,7 @@ public class MenuTests : GameTest
             foreach (string key in keys.Concat(Enumerable.Range(1, 59).Select(i => "Mission" + i)))
                 Assert.False(string.IsNullOrWhiteSpace(GameLanguage.gameTexts.getText(key)), language + " " + key);
             foreach (int i in Enumerable.Range(1, 59))
-                Assert.DoesNotContain("?", GameLanguage.gameTexts.getText("Mission" + i));
+                Assert.DoesNotContain("?", Text("Mission" + i));
         }
         foreach (var (language, blue, green) in new[] { ("Indonesian", "biru", "hijau"), ("German", "blaue", "grünen") })
         {
