@@ -253,12 +253,12 @@ public class LinePhysics : MonoBehaviour
                         {
                             _isXoay = true;
                             Vector3 towards = _imgStart.transform.localPosition - new Vector3(_line.GetPosition(i).x, _line.GetPosition(i).y, 0);
-                            float angel = Vector3.Angle(towards, Vector3.right);
-                            if (Mathf.Abs(angel) > 180) { angel = 360 - Mathf.Abs(angel); }
-                            else { angel = Mathf.Abs(angel); }
+                            float angle = Vector3.Angle(towards, Vector3.right);
+                            if (Mathf.Abs(angle) > 180) { angle = 360 - Mathf.Abs(angle); }
+                            else { angle = Mathf.Abs(angle); }
                             Vector3 cs = Vector3.Cross(towards, Vector3.right);
-                            angel *= Mathf.Sign(cs.z) * (-1);
-                            _imgStart.transform.eulerAngles = new Vector3(0, 0, angel);
+                            angle *= Mathf.Sign(cs.z) * (-1);
+                            _imgStart.transform.eulerAngles = new Vector3(0, 0, angle);
                         }
                     }
                     if (_imgEnd != null)
@@ -295,22 +295,22 @@ public class LinePhysics : MonoBehaviour
                 // The end circle is stuck against a surface. The drag is projected onto the
                 // surface tangent, which is the normal turned by -90°, and the end slides along it
                 // instead of stopping dead.
-                Vector2 _vector2 = pos - startPos;
-                float temp1 = _vectorToAngle(_vector2);
-                float temp2 = _vectorToAngle(-rayHit.normal);
-                float VC = _normalAn(90 - (temp1 - temp2));
-                if (Mathf.Abs(VC) <= 180)
+                Vector2 drag = pos - startPos;
+                float dragAngle = _vectorToAngle(drag);
+                float normalAngle = _vectorToAngle(-rayHit.normal);
+                float angleToTangent = _normalizeAngle(90 - (dragAngle - normalAngle));
+                if (Mathf.Abs(angleToTangent) <= 180)
                 {
-                    float temp = _vector2.magnitude * Mathf.Cos(VC * Mathf.Deg2Rad);
+                    float slide = drag.magnitude * Mathf.Cos(angleToTangent * Mathf.Deg2Rad);
                     // The slide keeps the sign of the projection but is capped at 5 units per
                     // frame. Example: a projection of -12 becomes -5.
-                    temp = _getStart(temp) * Mathf.Min(5f, Mathf.Abs(temp));
-                    Vector2 q = Quaternion.Euler(0, 0, -90) * rayHit.normal;
-                    Vector2 p = startPos + q.normalized * temp;
+                    slide = _getSign(slide) * Mathf.Min(5f, Mathf.Abs(slide));
+                    Vector2 tangent = Quaternion.Euler(0, 0, -90) * rayHit.normal;
+                    Vector2 p = startPos + tangent.normalized * slide;
                     // The recursive call passes check = false. That lowers the minimum step to 0.1
                     // and skips this branch, so the recursion goes at most one level deep.
-                    bool test = _drawLine(transform.InverseTransformPoint(p), false);
-                    if (!test)
+                    bool moved = _drawLine(transform.InverseTransformPoint(p), false);
+                    if (!moved)
                     {
                         _lineSleep = true;
                     }
@@ -335,7 +335,7 @@ public class LinePhysics : MonoBehaviour
             Vector2 worldPos = posi;
             if ((worldPos - _endCircleCollider.offset).magnitude >= (check ? 5f : 0.1f))
             {
-                _minCam._minCamMove((Vector3)worldPos);
+                _minCam._minCamMove(worldPos);
                 _lineRen.positionCount++;
                 _lineRen.SetPosition(_lineRen.positionCount - 1, worldPos);
                 _endCircleCollider.offset = worldPos;
@@ -364,18 +364,18 @@ public class LinePhysics : MonoBehaviour
             }
             else if (check)
             {
-                Vector2 _vector2 = pos - startPos;
-                float temp1 = _vectorToAngle(_vector2);
-                float temp2 = _vectorToAngle(-rayHit.normal);
-                float VC = _normalAn(90 - (temp1 - temp2));
-                if (Mathf.Abs(VC) <= 180)
+                Vector2 drag = pos - startPos;
+                float dragAngle = _vectorToAngle(drag);
+                float normalAngle = _vectorToAngle(-rayHit.normal);
+                float angleToTangent = _normalizeAngle(90 - (dragAngle - normalAngle));
+                if (Mathf.Abs(angleToTangent) <= 180)
                 {
-                    float temp = _vector2.magnitude * Mathf.Cos(VC * Mathf.Deg2Rad);
-                    temp = _getStart(temp) * Mathf.Min(5f, Mathf.Abs(temp));
-                    Vector2 q = Quaternion.Euler(0, 0, -90) * rayHit.normal;
-                    Vector2 p = startPos + q.normalized * temp;
-                    bool test = _drawLine1(transform.InverseTransformPoint(p), false);
-                    if (!test)
+                    float slide = drag.magnitude * Mathf.Cos(angleToTangent * Mathf.Deg2Rad);
+                    slide = _getSign(slide) * Mathf.Min(5f, Mathf.Abs(slide));
+                    Vector2 tangent = Quaternion.Euler(0, 0, -90) * rayHit.normal;
+                    Vector2 p = startPos + tangent.normalized * slide;
+                    bool moved = _drawLine1(transform.InverseTransformPoint(p), false);
+                    if (!moved)
                     {
                         _lineSleep = true;
                     }
@@ -385,7 +385,7 @@ public class LinePhysics : MonoBehaviour
         return state;
     }
 
-    private int _getStart(float p)
+    private int _getSign(float p)
     {
         return p >= 0 ? 1 : -1;
     }
@@ -399,7 +399,7 @@ public class LinePhysics : MonoBehaviour
         var rayHits = Physics2D.CircleCastAll(Pos, radius, dir, dir.magnitude);
         foreach (var hit in rayHits)
         {
-            if (!_isExit(hit.collider.transform.tag, ignoreTags))
+            if (!_isExist(hit.collider.transform.tag, ignoreTags))
             {
                 return hit;
             }
@@ -417,7 +417,7 @@ public class LinePhysics : MonoBehaviour
         var val = coll.Cast(dir, results, dir.magnitude, true);
         for (int i = 0; i < val; i++)
         {
-            if (!_isExit(results[i].collider.transform.tag, tags))
+            if (!_isExist(results[i].collider.transform.tag, tags))
             {
                 return results[i];
             }
@@ -558,7 +558,7 @@ public class LinePhysics : MonoBehaviour
         var s = Physics2D.OverlapPointAll(worldPos);
         foreach (var item in s)
         {
-            if (_isExit(item.transform.tag, tags))
+            if (_isExist(item.transform.tag, tags))
                 return true;
         }
         return false;
@@ -573,7 +573,7 @@ public class LinePhysics : MonoBehaviour
         var c = Physics2D.CircleCastAll(mouseP, radius, new Vector2(0, 1), 0.00001f);
         foreach (var item in c)
         {
-            if (!_isExit(item.collider.transform.tag, tags))
+            if (!_isExist(item.collider.transform.tag, tags))
             {
                 return true;
             }
@@ -583,7 +583,7 @@ public class LinePhysics : MonoBehaviour
     /// <summary>
     /// Exact, case-sensitive tag match. An empty list never matches.
     /// </summary>
-    bool _isExit(string str, string[] strs)
+    bool _isExist(string str, string[] strs)
     {
         for (int i = 0; i < strs.Length; i++)
         {
@@ -732,12 +732,12 @@ public class LinePhysics : MonoBehaviour
                         {
                             _isXoayEndImg = true;
                             Vector3 towards2 = _imgEnd.transform.localPosition - new Vector3(_line.GetPosition(i).x, _line.GetPosition(i).y, 0);
-                            float angel2 = Vector3.Angle(towards2, Vector3.right);
-                            if (Mathf.Abs(angel2) > 180) { angel2 = 360 - Mathf.Abs(angel2); }
-                            else { angel2 = Mathf.Abs(angel2); }
+                            float angle2 = Vector3.Angle(towards2, Vector3.right);
+                            if (Mathf.Abs(angle2) > 180) { angle2 = 360 - Mathf.Abs(angle2); }
+                            else { angle2 = Mathf.Abs(angle2); }
                             Vector3 cs2 = Vector3.Cross(towards2, Vector3.right);
-                            angel2 *= Mathf.Sign(cs2.z) * (-1);
-                            _imgEnd.transform.eulerAngles = new Vector3(0, 0, angel2);
+                            angle2 *= Mathf.Sign(cs2.z) * (-1);
+                            _imgEnd.transform.eulerAngles = new Vector3(0, 0, angle2);
                         }
 
                     }
@@ -989,7 +989,7 @@ public class LinePhysics : MonoBehaviour
     /// <summary>
     /// Wraps any angle into [0, 360). Example: -30 → 330 and 370 → 10.
     /// </summary>
-    float _normalAn(float a)
+    float _normalizeAngle(float a)
     {
         float temp = a % 360;
         if (temp < 0)
