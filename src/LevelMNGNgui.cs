@@ -52,7 +52,7 @@ public class LevelMNGNgui : MonoBehaviour {
     }
     void _fillList(){
         foreach (_buttonCTl tmp in _levelList) {
-            newButton = (GameObject)Instantiate(_button);
+            newButton = Instantiate(_button);
             button = newButton.GetComponent<ButtonNgui>();
             // Level numbers are 1-based list positions, so the first entry is level 1.
             button.numLevel = _levelList.IndexOf(tmp) + 1;
@@ -135,7 +135,7 @@ public class LevelMNGNgui : MonoBehaviour {
     }
     void _createGird(){
         for(int i=0;i<_numTranParent;i++){
-            GameObject _gird = (GameObject)Instantiate(_gird1);
+            GameObject _gird = Instantiate(_gird1);
             _gird.transform.SetParent(_tran);
             _gird.transform.localScale=Vector3.one;
             _gird.name = "Level" + i;

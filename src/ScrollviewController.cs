@@ -10,8 +10,8 @@ public class ScrollviewController : MonoBehaviour {
     void Start(){
         // _dis has one slot per page, so the page count must be final before Start.
         _dis = new float[_tran.childCount];
-        scrview.GetComponent<UIScrollView>().onDragStarted += new UIScrollView.OnDragNotification(StartDrag);
-        scrview.GetComponent<UIScrollView>().onDragFinished += new UIScrollView.OnDragNotification(OnDragEnd);
+        scrview.onDragStarted += new UIScrollView.OnDragNotification(StartDrag);
+        scrview.onDragFinished += new UIScrollView.OnDragNotification(OnDragEnd);
         scrview.GetComponent<UICenterOnChild>().onFinished += new SpringPanel.OnFinished(DoneSpring);
 		_isLeave = false;
     }

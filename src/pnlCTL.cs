@@ -173,7 +173,7 @@ public class pnlCTL : MonoBehaviour {
                 lineTween.enabled = true;
 
                 // The hint label text is switched to "Hintlbl2" once the hint has been unlocked.
-                GetComponent<GamePlayManager>().hint.transform.GetComponent<UILabel>().text = GameLanguage.gameTexts.getText("Hintlbl2");
+                GetComponent<GamePlayManager>().hint.text = GameLanguage.gameTexts.getText("Hintlbl2");
 
                 
             }
