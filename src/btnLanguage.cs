@@ -23,7 +23,7 @@ public class btnLanguage : MonoBehaviour {
     public void _changeLanguage()
     {
         // Clearing the cached texts makes the next gameTexts access reload them for the new
-        // Language; the order of these two lines needs checking against that getter.
+        // Language.
         GameLanguage._gameTexts = null;
         Func._instance.Language = Language;
         _main._tapToStart.text = GameLanguage.gameTexts.getText("Taptostart");
