@@ -193,7 +193,7 @@ public class Func : MonoBehaviour {
     }
     public int RemoveAds
     {
-        get { return PlayerPrefs.GetInt("ADS", 0); }
+        get { return PlayerPrefs.GetInt("ADS", 0); ; }
         set { PlayerPrefs.SetInt("ADS", value); }
     }
     public void _setTimeTheBest(float time, int i)

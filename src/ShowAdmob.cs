@@ -76,7 +76,7 @@ public class ShowAdmob : MonoBehaviour
     public void SetAdmobGoogle()
     {
         // isremoveads is read only here, so a change to "ADS" takes effect on the next call.
-        GlobalVariable.isremoveads = PlayerPrefs.GetInt("ADS", 0) == 1;
+        GlobalVariable.isremoveads = PlayerPrefs.GetInt("ADS", 0) == 1 ? true : false;
 
         RequestBanner();
 
